@@ -847,8 +847,6 @@ namespace MELRELIX
                 string s = dlg.FileName.ToString();
                 FileName = s;
                 FileInfo newFile = new FileInfo(FileName);
-                // EPPlus will not create a package until LicenseContext is set.
-                ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 using (var package  = new ExcelPackage(newFile))
                 {
                     try
