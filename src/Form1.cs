@@ -151,14 +151,14 @@ namespace MELRELIX
                 PageValue.Text = "1/1";
                 recodeList.Clear();
                 ButtonExport.Enabled = false;
-                serialPort1.PortName = comboBox1.SelectedItem.ToString();
-                if (serialPort1.PortName == null && !(serialPort1.PortName.Length > 0))
+                if (comboBox1.SelectedItem == null)
                 {
                     MessageBox.Show(LanguageManager.GetString("Error_NoSelectPort"), 
                                     LanguageManager.GetString("Message_Error"), 
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
+                serialPort1.PortName = comboBox1.SelectedItem.ToString();
                 try
                 {
                     serialPort1.BaudRate = BaudRate;
@@ -284,6 +284,8 @@ namespace MELRELIX
                                     ButtonRefresh.Enabled = false;
                                     ButtonClear.Enabled = false;
                                     ButtonExport.Enabled = false;
+                                    ButtonDisCon.Enabled = false;
+                                    ButtonCon.Enabled = true;
                                     ButtonCon.Text = LanguageManager.GetString("PanelButton_ButtonCon_Text");
                                     currentPortName = null;
                                 }
