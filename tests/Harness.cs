@@ -1,0 +1,219 @@
+// Test helpers: the program started by its own Main on a UI thread, DataReceived raised by the
+// serial host's pump, the device stand-in behind a pty, and message boxes closed as a user would.
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using SerialHost;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MELRELIX.Tests
+{
+    sealed class App : IDisposable
+    {
+        const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        static readonly Assembly Program = typeof(Form1).Assembly;
+        static readonly ResourceManager Texts = new ResourceManager("MELRELIX.LanguageManager", Program);
+
+        static App()
+        {
+            Thread pump = new Thread(() =>
+            {
+                while (true)
+                {
+                    SerialEvents.RaiseDataReceived();
+                    Thread.Sleep(20);
+                }
+            });
+            pump.IsBackground = true;
+            pump.Start();
+        }
+
+        public static ApplicationSettingsBase Settings =>
+            (ApplicationSettingsBase)Program.GetType("MELRELIX.Properties.Settings").GetProperty("Default").GetValue(null);
+
+        public static string English(string key) => Texts.GetString(key, CultureInfo.InvariantCulture);
+
+        public static T Until<T>(Func<T> value, int seconds = 10)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < seconds)
+            {
+                T result = value();
+                if (!Equals(result, default(T)))
+                {
+                    return result;
+                }
+                Thread.Sleep(20);
+            }
+            throw new TimeoutException();
+        }
+
+        static Form[] OpenForms() => Until(() =>
+        {
+            try
+            {
+                return Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
+        });
+
+        public readonly Form1 Form;
+        readonly Thread ui;
+
+        /// <summary>Starts the program; language null keeps the saved setting.</summary>
+        public App(string language)
+        {
+            if (language != null)
+            {
+                Settings["Language"] = language;
+            }
+            ui = new Thread(() => Program.EntryPoint.Invoke(null, null));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Form = Until(() => OpenForms().OfType<Form1>().FirstOrDefault(f => f.IsHandleCreated));
+            Do(() => { });
+        }
+
+        public void Do(Action action) => Form.Invoke(action);
+
+        public T Do<T>(Func<T> func) => (T)Form.Invoke(func);
+
+        public Control this[string name] => Form.Controls.Find(name, true).Single();
+
+        public string Text(string control) => Do(() => this[control].Text);
+
+        public bool Enabled(string control) => Do(() => this[control].Enabled);
+
+        public T Field<T>(string name) => Do(() => (T)typeof(Form1).GetField(name, Members).GetValue(Form));
+
+        public object Call(string method, params object[] args) =>
+            Do(() => typeof(Form1).GetMethod(method, Members).Invoke(Form, args));
+
+        /// <summary>Clicks an enabled control; returns at once, as a click may open a modal box.</summary>
+        public void Click(string control)
+        {
+            Assert.True(Enabled(control), control + " is disabled");
+            Form.BeginInvoke(new MethodInvoker(() =>
+                typeof(Control).GetMethod("OnClick", Members).Invoke(this[control], new object[] { EventArgs.Empty })));
+        }
+
+        /// <summary>Waits for a message box, presses its button and returns its text.</summary>
+        public static string CloseMessageBox(string button = "OK")
+        {
+            Form box = Until(() => OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
+            string text = (string)box.GetType().GetProperty("UIAMessage", Members).GetValue(box);
+            box.Invoke(new MethodInvoker(() => box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick()));
+            Until(() => !OpenForms().Contains(box));
+            return text;
+        }
+
+        public void Connect(Device device)
+        {
+            Do(() => ((ComboBox)this["comboBox1"]).SelectedItem = device.Port);
+            Click("ButtonCon");
+            Until(() => Enabled("ButtonDisCon") && Text("DeviceNameValue") != "");
+        }
+
+        public void Dispose()
+        {
+            while (OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"))
+            {
+                CloseMessageBox();
+            }
+            Form.BeginInvoke(new MethodInvoker(Form.Close));
+            Assert.True(ui.Join(10000), "the program did not end");
+        }
+    }
+
+    /// <summary>The device stand-in, run by socat on the far end of a pty linked as Port.</summary>
+    sealed class Device : IDisposable
+    {
+        static int next = 10;
+        public static readonly string Folder = Path.GetDirectoryName(typeof(Device).Assembly.Location);
+        public readonly string Port = "/dev/ttyUSB" + next++;
+        readonly Process socat;
+        readonly List<JObject> commands = new List<JObject>();
+
+        /// <summary>Starts the device with the sample records, changed by edit.</summary>
+        public Device(Action<JObject> edit = null)
+        {
+            JObject memory = JObject.Parse(File.ReadAllText(Path.Combine(Folder, "records.json")));
+            edit?.Invoke(memory);
+            string records = Path.GetTempFileName();
+            File.WriteAllText(records, memory.ToString());
+            socat = new Process
+            {
+                StartInfo = new ProcessStartInfo("socat",
+                    "pty,raw,echo=0,link=" + Port + " \"EXEC:mono " + Folder + "/Device.exe " + records + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardError = true,
+                },
+            };
+            socat.ErrorDataReceived += (s, e) =>
+            {
+                if (e.Data != null && e.Data.StartsWith("{"))
+                {
+                    lock (commands) commands.Add(JObject.Parse(e.Data));
+                }
+            };
+            socat.Start();
+            socat.BeginErrorReadLine();
+            App.Until(() => File.Exists(Port));
+        }
+
+        /// <summary>The PkgIDs of the commands the device got, in order.</summary>
+        public int[] Commands
+        {
+            get
+            {
+                lock (commands) return commands.Select(c => (int)c["PkgID"]).ToArray();
+            }
+        }
+
+        public JObject LastCommand
+        {
+            get
+            {
+                lock (commands) return commands.Last();
+            }
+        }
+
+        public void WaitFor(params int[] pkgIds) => App.Until(() => Commands.Reverse().Take(pkgIds.Length).Reverse().SequenceEqual(pkgIds));
+
+        public void Clear()
+        {
+            lock (commands) commands.Clear();
+        }
+
+        /// <summary>Ends socat as a pulled cable would; socat removes the link.</summary>
+        public void Unplug()
+        {
+            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
+            socat.WaitForExit();
+            App.Until(() => !File.Exists(Port));
+        }
+
+        public void Dispose()
+        {
+            if (!socat.HasExited)
+            {
+                Unplug();
+            }
+        }
+    }
+}
