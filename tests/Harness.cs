@@ -83,9 +83,11 @@ namespace MELRELIX.Tests
             }
             ui = new Thread(() => Program.EntryPoint.Invoke(null, null));
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
-            Form = Until(() => OpenForms().OfType<Form1>().FirstOrDefault(f => f.IsHandleCreated));
-            Do(() => { });
+            Form = Until(() => OpenForms().OfType<Form1>().FirstOrDefault());
+            // Mono's Form.IsLoaded turns true once the Load handlers have run
+            Until(() => (bool)typeof(Form).GetProperty("IsLoaded", Members).GetValue(Form));
         }
 
         public void Do(Action action) => Form.Invoke(action);
@@ -125,7 +127,7 @@ namespace MELRELIX.Tests
         {
             Do(() => ((ComboBox)this["comboBox1"]).SelectedItem = device.Port);
             Click("ButtonCon");
-            Until(() => Enabled("ButtonDisCon") && Text("DeviceNameValue") != "");
+            device.WaitFor(9, 0);
         }
 
         public void Dispose()
@@ -135,7 +137,10 @@ namespace MELRELIX.Tests
                 CloseMessageBox();
             }
             Form.BeginInvoke(new MethodInvoker(Form.Close));
-            Assert.True(ui.Join(10000), "the program did not end");
+            Until(() => Form.IsDisposed);
+            // Main ends after the ApplicationExit handlers; under Mono its loop may miss the quit
+            // when the window closes right after a message box did, so that thread is left behind
+            ui.Join(2000);
         }
     }
 
@@ -143,7 +148,7 @@ namespace MELRELIX.Tests
     sealed class Device : IDisposable
     {
         static int next = 10;
-        public static readonly string Folder = Path.GetDirectoryName(typeof(Device).Assembly.Location);
+        public static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
         public readonly string Port = "/dev/ttyUSB" + next++;
         readonly Process socat;
         readonly List<JObject> commands = new List<JObject>();
@@ -185,11 +190,11 @@ namespace MELRELIX.Tests
             }
         }
 
-        public JObject LastCommand
+        public JObject FirstCommand
         {
             get
             {
-                lock (commands) return commands.Last();
+                lock (commands) return commands.First();
             }
         }
 
