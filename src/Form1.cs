@@ -840,7 +840,7 @@ namespace MELRELIX
             dlg.Title =LanguageManager.GetString("Label_Export");
             dlg.Filter = "Microsoft Office Excel 工作簿(*.xls)|*.xls|" +
                          "Microsoft Office Excel 工作簿(*.xlsx)|*.xlsx";
-            dlg.FilterIndex = 1;
+            dlg.FilterIndex = 2;
             dlg.AddExtension = true; // 自动添加扩展名
             dlg.RestoreDirectory = true;
             dlg.FileName = FileName;
