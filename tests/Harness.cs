@@ -59,7 +59,7 @@ namespace MELRELIX.Tests
             throw new TimeoutException();
         }
 
-        static Form[] OpenForms() => Until(() =>
+        public static Form[] OpenForms() => Until(() =>
         {
             try
             {
