@@ -32,11 +32,11 @@ namespace MELRELIX.Tests
         {
             using (App app = new App("en-US"))
             {
-                app.Do(() => typeof(Form1).GetField("HavePort", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(app.Form, false));
+                app.SetField("HavePort", false);
                 app.Click("ButtonCon");
                 Assert.Equal(App.English("Error_NoPort"), App.CloseMessageBox());
 
-                app.Do(() => typeof(Form1).GetField("HavePort", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(app.Form, true));
+                app.SetField("HavePort", true);
                 app.Do(() =>
                 {
                     ((ComboBox)app["comboBox1"]).SelectedIndex = -1;

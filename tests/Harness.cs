@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -101,6 +102,8 @@ namespace MELRELIX.Tests
         public bool Enabled(string control) => Do(() => this[control].Enabled);
 
         public T Field<T>(string name) => Do(() => (T)typeof(Form1).GetField(name, Members).GetValue(Form));
+
+        public void SetField(string name, object value) => Do(() => typeof(Form1).GetField(name, Members).SetValue(Form, value));
 
         public object Call(string method, params object[] args) =>
             Do(() => typeof(Form1).GetMethod(method, Members).Invoke(Form, args));
@@ -208,17 +211,19 @@ namespace MELRELIX.Tests
         /// <summary>Ends socat as a pulled cable would; socat removes the link.</summary>
         public void Unplug()
         {
-            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
-            socat.WaitForExit();
+            kill(socat.Id, 15);
             App.Until(() => !File.Exists(Port));
         }
 
         public void Dispose()
         {
-            if (!socat.HasExited)
+            if (File.Exists(Port))
             {
                 Unplug();
             }
         }
+
+        [DllImport("libc")]
+        static extern int kill(int pid, int signal);
     }
 }

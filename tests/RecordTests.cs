@@ -81,8 +81,7 @@ namespace MELRELIX.Tests
                 };
                 foreach (string read in reads)
                 {
-                    typeof(Form1).GetMethod("checkDate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(app.Form, new object[] { Encoding.UTF8.GetBytes(read) });
+                    app.Call("checkDate", Encoding.UTF8.GetBytes(read));
                 }
                 Assert.Equal(new[] { "N", "Note" }, app.Do(() => ((DataGridView)app["dataGridView1"]).Columns
                     .Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray()));
