@@ -74,6 +74,7 @@ namespace MELRELIX.Tests
 
         public readonly Form1 Form;
         readonly Thread ui;
+        Exception failure;
 
         /// <summary>Starts the program; language null keeps the saved setting.</summary>
         public App(string language)
@@ -82,11 +83,21 @@ namespace MELRELIX.Tests
             {
                 Settings["Language"] = language;
             }
-            ui = new Thread(() => Program.EntryPoint.Invoke(null, null));
+            ui = new Thread(() =>
+            {
+                try
+                {
+                    Program.EntryPoint.Invoke(null, null);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            Form = Until(() => OpenForms().OfType<Form1>().FirstOrDefault());
+            Form = Until(() => failure == null ? OpenForms().OfType<Form1>().FirstOrDefault() : throw failure);
             // Mono's Form.IsLoaded turns true once the Load handlers have run
             Until(() => (bool)typeof(Form).GetProperty("IsLoaded", Members).GetValue(Form));
         }
@@ -131,6 +142,8 @@ namespace MELRELIX.Tests
             Do(() => ((ComboBox)this["comboBox1"]).SelectedItem = device.Port);
             Click("ButtonCon");
             device.WaitFor(9, 0);
+            // the device info is shown up to the remaining count, its last label
+            Until(() => Text("LabelRemainValue") != "0");
         }
 
         public void Dispose()
