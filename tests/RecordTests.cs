@@ -120,9 +120,9 @@ namespace MELRELIX.Tests
                 FetchAll(app, device);
                 app.Click("ButtonClear");
                 Assert.Equal(App.English("Message_ClearOk"), App.CloseMessageBox());
-                App.Until(() => app.Text("LabelUsedValue") == "0");
+                App.Until(() => app.Text("LabelRemainValue") == "1000");
                 Assert.Equal(new[] { 5, 0 }, device.Commands.Skip(3));
-                Assert.Equal("1000", app.Text("LabelRemainValue"));
+                Assert.Equal("0", app.Text("LabelUsedValue"));
                 Assert.Equal(0, app.Do(() => ((DataGridView)app["dataGridView1"]).Rows.Count));
                 Assert.Empty(app.Field<List<JObject>>("recodeList"));
             }
