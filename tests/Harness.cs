@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
@@ -33,12 +34,15 @@ namespace MELRELIX.Tests
                 while (true)
                 {
                     SerialEvents.RaiseDataReceived();
+                    Interlocked.Increment(ref pumpPasses);
                     Thread.Sleep(20);
                 }
             });
             pump.IsBackground = true;
             pump.Start();
         }
+
+        static int pumpPasses;
 
         public static ApplicationSettingsBase Settings =>
             (ApplicationSettingsBase)Program.GetType("MELRELIX.Properties.Settings").GetProperty("Default").GetValue(null);
@@ -148,10 +152,18 @@ namespace MELRELIX.Tests
 
         public void Dispose()
         {
-            while (OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"))
+            // no window closes under the serial thread: the port closes first, and what was
+            // read before is handled to its end, message boxes closed
+            Do(() => Field<SerialPort>("serialPort1").Close());
+            int pass = pumpPasses;
+            Until(() =>
             {
-                CloseMessageBox();
-            }
+                if (OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"))
+                {
+                    CloseMessageBox();
+                }
+                return pumpPasses > pass + 1;
+            });
             Form.BeginInvoke(new MethodInvoker(Form.Close));
             Until(() => Form.IsDisposed);
             // Main ends after the ApplicationExit handlers; under Mono its loop may miss the quit
