@@ -109,7 +109,7 @@ namespace MELRELIX.Tests
             using (Device device = new Device())
             {
                 ports = SerialEvents.SignalPortChanges(ports);
-                Assert.Contains(device.Port, app.Do(() => ((ComboBox)app["comboBox1"]).Items.Cast<string>().ToArray()));
+                Assert.Contains(device.Port, app.Ports);
 
                 app.Connect(device);
                 device.Unplug();
@@ -119,7 +119,7 @@ namespace MELRELIX.Tests
                 Assert.True(app.Enabled("ButtonCon"));
                 Assert.False(app.Enabled("ButtonDisCon"));
                 Assert.Equal("Connect", app.Text("ButtonCon"));
-                Assert.DoesNotContain(device.Port, app.Do(() => ((ComboBox)app["comboBox1"]).Items.Cast<string>().ToArray()));
+                Assert.DoesNotContain(device.Port, app.Ports);
             }
         }
 

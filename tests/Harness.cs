@@ -114,6 +114,9 @@ namespace MELRELIX.Tests
 
         public string Text(string control) => Do(() => this[control].Text);
 
+        /// <summary>The port list of the window.</summary>
+        public string[] Ports => Do(() => ((ComboBox)this["comboBox1"]).Items.Cast<string>().ToArray());
+
         public bool Enabled(string control) => Do(() => this[control].Enabled);
 
         public T Field<T>(string name) => Do(() => (T)typeof(Form1).GetField(name, Members).GetValue(Form));

@@ -24,6 +24,9 @@ namespace MELRELIX.Tests
         static string[] Numbers(App app) => app.Do(() => ((DataGridView)app["dataGridView1"]).Rows
             .Cast<DataGridViewRow>().Select(r => r.Cells[0].Value?.ToString()).ToArray());
 
+        static string[] Headers(App app) => app.Do(() => ((DataGridView)app["dataGridView1"]).Columns
+            .Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
+
         static string[] Range(int first, int count) => Enumerable.Range(first, count).Select(n => n.ToString()).ToArray();
 
         [Fact]
@@ -34,8 +37,7 @@ namespace MELRELIX.Tests
             {
                 FetchAll(app, device);
                 Assert.Equal(new[] { 9, 0, 2 }, device.Commands);
-                Assert.Equal(new[] { "序号", "时间", "事件" }, app.Do(() => ((DataGridView)app["dataGridView1"]).Columns
-                    .Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray()));
+                Assert.Equal(new[] { "序号", "时间", "事件" }, Headers(app));
                 Assert.Equal(Range(1, 10), Numbers(app));
                 Assert.Equal("1/3", app.Text("PageValue"));
                 Assert.Equal(23, app.Field<List<JObject>>("recodeList").Count);
@@ -83,8 +85,7 @@ namespace MELRELIX.Tests
                 {
                     app.Call("checkDate", Encoding.UTF8.GetBytes(read));
                 }
-                Assert.Equal(new[] { "N", "Note" }, app.Do(() => ((DataGridView)app["dataGridView1"]).Columns
-                    .Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray()));
+                Assert.Equal(new[] { "N", "Note" }, Headers(app));
                 Assert.Equal(new[] { "a}]{[b", "say \"}\" [now" },
                     app.Field<List<JObject>>("recodeList").Select(r => (string)r["note"]));
                 Assert.Empty(app.Field<byte[]>("receivedData"));

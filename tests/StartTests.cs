@@ -13,7 +13,7 @@ namespace MELRELIX.Tests
             using (App app = new App("en-US"))
             {
                 ComboBox ports = (ComboBox)app["comboBox1"];
-                Assert.Equal(SerialPort.GetPortNames(), app.Do(() => ports.Items.Cast<string>().ToArray()));
+                Assert.Equal(SerialPort.GetPortNames(), app.Ports);
                 Assert.Equal(0, app.Do(() => ports.SelectedIndex));
                 Assert.Equal("Connect", app.Text("ButtonCon"));
                 Assert.Equal("History", app.Text("TableTitle"));
