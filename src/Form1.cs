@@ -396,8 +396,9 @@ namespace MELRELIX
                 }
             }
             // null means no frame completed in this scan, so the whole merged buffer is kept,
-            // including any bytes before a partial frame.
-            if(left != null)
+            // including any bytes before a partial frame. A frame that closed the port (packet 1)
+            // has emptied the buffer, and the tail is not put back.
+            if(left != null && receivedData == tempArray)
             {
                 receivedData = left;
             }

@@ -1,5 +1,6 @@
 using System.IO.Ports;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using SerialHost;
@@ -98,6 +99,16 @@ namespace MELRELIX.Tests
                 device.WaitFor(9, 0);
                 Assert.True(port.IsOpen);
                 Assert.Equal(9600, port.BaudRate);
+                App.Until(() => app.Text("LabelRemainValue") != "");
+
+                // another rate with the start of the next frame in the same read: none of it is
+                // kept for the next connection
+                Task read = Task.Run(() => app.Call("checkDate", Encoding.UTF8.GetBytes(
+                    "{\"PkgID\":1,\"TotalRec\":10,\"Used\":0,\"BaudRate\":115200}{\"PkgID\":")));
+                Assert.Equal(App.English("Message_BaudRateChange"), App.CloseMessageBox());
+                read.Wait();
+                Assert.False(port.IsOpen);
+                Assert.Empty(app.Field<byte[]>("receivedData"));
             }
         }
 
