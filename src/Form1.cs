@@ -850,7 +850,7 @@ namespace MELRELIX
                 string s = dlg.FileName.ToString();
                 FileName = s;
                 FileInfo newFile = new FileInfo(FileName);
-                using (var package  = new ExcelPackage(newFile))
+                using (var package  = new ExcelPackage())
                 {
                     try
                     {
@@ -874,7 +874,7 @@ namespace MELRELIX
                         // Dimension is non-null here because the header row was written from
                         // tableHead.
                         ws.Cells[ws.Dimension.Address].AutoFitColumns();
-                        package.Save();
+                        package.SaveAs(newFile);
                     }
                     catch (System.Exception ex)
                     {

@@ -137,20 +137,29 @@ namespace MELRELIX.Tests
             using (Device device = new Device())
             using (App app = new App("en-US"))
             {
+                void Export()
+                {
+                    app.Click("ButtonExport");
+                    Form dialog = App.Until(() => App.OpenForms().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible));
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        dialog.Controls.OfType<ComboBox>().Single(c => c.Text.StartsWith("export_")).Text = target;
+                        dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                    }));
+                }
                 FetchAll(app, device);
                 app.Click("ButtonNext");
-                app.Click("ButtonExport");
-                Form dialog = App.Until(() => App.OpenForms().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible));
-                dialog.Invoke(new MethodInvoker(() =>
-                {
-                    dialog.Controls.OfType<ComboBox>().Single(c => c.Text.StartsWith("export_")).Text = target;
-                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                }));
+                Export();
+                Assert.Equal(App.English("Message_OpenNow"), App.CloseMessageBox("No"));
+                // the same name again, replacing the workbook when the dialog asks
+                Export();
+                App.CloseMessageBox();
                 Assert.Equal(App.English("Message_OpenNow"), App.CloseMessageBox("No"));
 
                 using (ExcelPackage package = new ExcelPackage(new FileInfo(target + ".xlsx")))
                 {
-                    ExcelWorksheet sheet = package.Workbook.Worksheets["Sheet1"];
+                    ExcelWorksheet sheet = package.Workbook.Worksheets.Single();
+                    Assert.Equal("Sheet1", sheet.Name);
                     Assert.Equal(new object[] { "序号", "时间", "事件" }, Enumerable.Range(1, 3).Select(c => sheet.Cells[1, c].Value));
                     Assert.Equal(24, sheet.Dimension.End.Row);
                     Assert.Equal(Range(1, 23), Enumerable.Range(2, 23).Select(r => sheet.Cells[r, 1].Value));
