@@ -24,7 +24,7 @@ namespace MELRELIX
         bool HavePort;
         List<JObject> recodeList = new List<JObject>();
         /// <summary>
-        /// Bytes not yet part of a complete frame. Only checkDate and ClosePort change it.
+        /// Bytes not yet part of a complete frame. Only checkData and ClosePort change it.
         /// </summary>
         private byte[] receivedData = new byte[0];
         /// <summary>
@@ -311,7 +311,7 @@ namespace MELRELIX
                 sp.Read(buffer, 0, bytes);
 
                 Console.WriteLine("原始数据：" + BitConverter.ToString(buffer).Replace("-", " "));
-                checkDate(buffer);
+                checkData(buffer);
             }
             catch (Exception)
             {
@@ -326,7 +326,7 @@ namespace MELRELIX
         /// passed to dealData. Example: with {"a":1}{"b" buffered, the first seven bytes are
         /// dispatched and {"b" is kept for the next call.
         /// </summary>
-        private void checkDate(byte[] buffer)
+        private void checkData(byte[] buffer)
         {
             // 将当前的 receivedData 和新数据合并
             int head_copy = receivedData.Length!=0? receivedData.Length : 0;

@@ -103,7 +103,7 @@ namespace MELRELIX.Tests
 
                 // another rate with the start of the next frame in the same read: none of it is
                 // kept for the next connection
-                Task read = Task.Run(() => app.Call("checkDate", Encoding.UTF8.GetBytes(
+                Task read = Task.Run(() => app.Call("checkData", Encoding.UTF8.GetBytes(
                     "{\"PkgID\":1,\"TotalRec\":10,\"Used\":0,\"BaudRate\":115200}{\"PkgID\":")));
                 Assert.Equal(App.English("Message_BaudRateChange"), App.CloseMessageBox());
                 read.Wait();

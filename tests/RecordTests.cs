@@ -83,7 +83,7 @@ namespace MELRELIX.Tests
                 };
                 foreach (string read in reads)
                 {
-                    app.Call("checkDate", Encoding.UTF8.GetBytes(read));
+                    app.Call("checkData", Encoding.UTF8.GetBytes(read));
                 }
                 Assert.Equal(new[] { "N", "Note" }, Headers(app));
                 Assert.Equal(new[] { "a}]{[b", "say \"}\" [now" },
