@@ -22,7 +22,7 @@ namespace MELRELIX
         private string defaultLanguage;
         int BaudRate = 115200;
         bool HavePort;
-        List<JObject> recodeList = new List<JObject>();
+        List<JObject> recordList = new List<JObject>();
         /// <summary>
         /// Bytes not yet part of a complete frame. Only checkData and ClosePort change it.
         /// </summary>
@@ -149,7 +149,7 @@ namespace MELRELIX
                 dataGridView1.Rows.Clear();//清除行
                 dataGridView1.Columns.Clear();//清除列
                 PageValue.Text = "1/1";
-                recodeList.Clear();
+                recordList.Clear();
                 ButtonExport.Enabled = false;
                 if (comboBox1.SelectedItem == null)
                 {
@@ -233,7 +233,7 @@ namespace MELRELIX
                     dataGridView1.Rows.Clear();//清除行
                     dataGridView1.Columns.Clear();//清除列
                     PageValue.Text = "1/1";
-                    recodeList.Clear();
+                    recordList.Clear();
                     ButtonExport.Enabled = false;
                     ButtonAllData.Enabled = false;
                     ButtonRefresh.Enabled = false;
@@ -450,7 +450,7 @@ namespace MELRELIX
                         // The order of tableHead fixes the column order. Entry n's "item" is the
                         // record key read into column n, and its "name" is the header text. If
                         // columns already exist, a new header frame empties the grid and
-                        // recodeList before rebuilding.
+                        // recordList before rebuilding.
                         JArray strJson = (JArray)jObject["Displays"];
                         //表格表头赋值
                         tableHead = new JObject[strJson.Count];
@@ -462,7 +462,7 @@ namespace MELRELIX
                                 dataGridView1.Columns.Clear();//清除列
                                 PageValue.Text = "1/1";
                             }));
-                            recodeList.Clear();
+                            recordList.Clear();
                         }
                         foreach (JObject s in strJson)
                         {
@@ -478,11 +478,11 @@ namespace MELRELIX
                         }
                         break;
                     case 3:
-                        // Every record is kept in recodeList, but only the first ten (page one)
+                        // Every record is kept in recordList, but only the first ten (page one)
                         // are written into the grid as they arrive. setRecordData draws later
-                        // pages from recodeList. index counts received records and is also the
+                        // pages from recordList. index counts received records and is also the
                         // grid row for those first ten.
-                        recodeList.Add(jObject);
+                        recordList.Add(jObject);
                         if (index < 10)
                         {
                             dataGridView1.Invoke(new MethodInvoker(() => {
@@ -536,7 +536,7 @@ namespace MELRELIX
                             dataGridView1.Rows.Clear();
                             dataGridView1.Columns.Clear();
                         }));
-                        recodeList.Clear();
+                        recordList.Clear();
                         ButtonExport.Invoke(new MethodInvoker(() => ButtonExport.Enabled = true));
                         SendDeviceData();
                         MessageBox.Show(LanguageManager.GetString("Message_ClearOk"));
@@ -635,7 +635,7 @@ namespace MELRELIX
                 index = 0;
                 dataGridView1.Rows.Clear();//清除行
                 dataGridView1.Columns.Clear();//清除列
-                recodeList.Clear();
+                recordList.Clear();
                 ButtonExport.Enabled = false;
                 SendDeviceData();
             }
@@ -659,7 +659,7 @@ namespace MELRELIX
                 // command is PkgID 2, and the buttons disabled below come back with packet 4.
                 index = 0;
                 dataGridView1.Rows.Clear();//清除行
-                recodeList.Clear();
+                recordList.Clear();
                 ButtonExport.Enabled = false;
                 SendMdata<int> cmd = new SendMdata<int>(2);
                 string str = JsonConvert.SerializeObject(cmd);
@@ -713,7 +713,7 @@ namespace MELRELIX
         }
 
         /// <summary>
-        /// Fills the grid with page pageNo (1-based) from recodeList. Example with index 23: page 3
+        /// Fills the grid with page pageNo (1-based) from recordList. Example with index 23: page 3
         /// starts at record 20 and rowNum is 3, so rows 3 to 9 are blanked. Rows are only added by
         /// packet 3, at most ten, so blanking is limited to rows that exist. This runs on the UI
         /// thread, where Invoke runs the delegate at once, so the captured i and j hold their
@@ -742,7 +742,7 @@ namespace MELRELIX
                     }
                     continue;
                 }
-                JObject rowJson = recodeList[startIndex];
+                JObject rowJson = recordList[startIndex];
                 for(int j=0;j < tableHead.Length;j++)
                 {
                     string str = (string)tableHead[j]["item"];
@@ -755,7 +755,7 @@ namespace MELRELIX
         }
         private void ButtonHome_Click(object sender, EventArgs e)
         {
-            if (recodeList.Count > 0)
+            if (recordList.Count > 0)
             {
                 setRecordData(1);
                 // PageValue's "current/total" text is the only record of the current page. Pre,
@@ -774,7 +774,7 @@ namespace MELRELIX
             {
                 if (currentPageNo > 1)
                 {
-                    if(recodeList.Count > 0)
+                    if(recordList.Count > 0)
                     {
                         setRecordData(currentPageNo-1);
                         PageValue.Text = (currentPageNo-1).ToString() + "/" + total;
@@ -792,7 +792,7 @@ namespace MELRELIX
             {
                 if (currentPageNo < totalPageNo)
                 {
-                    if (recodeList.Count > 0)
+                    if (recordList.Count > 0)
                     {
                         setRecordData(currentPageNo + 1);
                         PageValue.Text = (currentPageNo + 1).ToString() + "/" + total;
@@ -807,7 +807,7 @@ namespace MELRELIX
 
             if (int.TryParse(total, out var totalPageNo))
             {
-                if (recodeList.Count > 0)
+                if (recordList.Count > 0)
                 {
                     setRecordData(totalPageNo);
                     PageValue.Text = total + "/" + total;
@@ -822,7 +822,7 @@ namespace MELRELIX
                 MessageBox.Show(LanguageManager.GetString("Message_NoCon"));
                 return;
             }
-            if (!(recodeList.Count > 0))
+            if (!(recordList.Count > 0))
             {
                 MessageBox.Show(LanguageManager.GetString("Message_NoData"));
                 return;
@@ -863,12 +863,12 @@ namespace MELRELIX
                             ws.Cells[1, i+1].Value = (string)tableHead[i]["name"];
                         }
 
-                        for (int i = 0; i < recodeList.Count; i++)
+                        for (int i = 0; i < recordList.Count; i++)
                         {
                             for (int j = 0; j < tableHead.Length; j++)
                             {
                                 string str = (string)tableHead[j]["item"];
-                                ws.Cells[i+2, j + 1].Value = (string)recodeList[i][str];
+                                ws.Cells[i+2, j + 1].Value = (string)recordList[i][str];
                             }
                         }
                         // Dimension is non-null here because the header row was written from

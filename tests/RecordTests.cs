@@ -40,7 +40,7 @@ namespace MELRELIX.Tests
                 Assert.Equal(new[] { "序号", "时间", "事件" }, Headers(app));
                 Assert.Equal(Range(1, 10), Numbers(app));
                 Assert.Equal("1/3", app.Text("PageValue"));
-                Assert.Equal(23, app.Field<List<JObject>>("recodeList").Count);
+                Assert.Equal(23, app.Field<List<JObject>>("recordList").Count);
                 Assert.All(new[] { "ButtonHome", "ButtonPre", "ButtonNext", "ButtonEnd", "ButtonExport", "ButtonClear", "ButtonRefresh", "ButtonAllData" },
                     name => Assert.True(app.Enabled(name), name));
             }
@@ -87,7 +87,7 @@ namespace MELRELIX.Tests
                 }
                 Assert.Equal(new[] { "N", "Note" }, Headers(app));
                 Assert.Equal(new[] { "a}]{[b", "say \"}\" [now" },
-                    app.Field<List<JObject>>("recodeList").Select(r => (string)r["note"]));
+                    app.Field<List<JObject>>("recordList").Select(r => (string)r["note"]));
                 Assert.Empty(app.Field<byte[]>("receivedData"));
             }
         }
@@ -103,7 +103,7 @@ namespace MELRELIX.Tests
                 app.Click("ButtonRefresh");
                 device.WaitFor(0);
                 Assert.Equal(0, app.Do(() => ((DataGridView)app["dataGridView1"]).Columns.Count));
-                Assert.Empty(app.Field<List<JObject>>("recodeList"));
+                Assert.Empty(app.Field<List<JObject>>("recordList"));
 
                 // the port closed under the window, as when its driver goes
                 app.Field<SerialPort>("serialPort1").Close();
@@ -125,7 +125,7 @@ namespace MELRELIX.Tests
                 Assert.Equal(new[] { 5, 0 }, device.Commands.Skip(3));
                 Assert.Equal("0", app.Text("LabelUsedValue"));
                 Assert.Equal(0, app.Do(() => ((DataGridView)app["dataGridView1"]).Rows.Count));
-                Assert.Empty(app.Field<List<JObject>>("recodeList"));
+                Assert.Empty(app.Field<List<JObject>>("recordList"));
             }
         }
 
