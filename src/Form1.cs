@@ -46,7 +46,7 @@ namespace MELRELIX
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            HavePort = IsPortOpen();
+            HavePort = ListPorts();
             GetAllPort();
         }
 
@@ -75,10 +75,10 @@ namespace MELRELIX
         }
 
         /// <summary>
-        /// Repopulates the port list and returns whether any port exists; it does not check whether
-        /// one is open. When the list is non-empty, the first port is selected.
+        /// Repopulates the port list and returns whether any port exists. When the list is
+        /// non-empty, the first port is selected.
         /// </summary>
-        private bool IsPortOpen()
+        private bool ListPorts()
         {
             comboBox1.Items.Clear();
             comboBox1.Text = string.Empty;
@@ -265,7 +265,7 @@ namespace MELRELIX
                         case DBT_DEVICEARRIVAL: // USB 插入事件
                             if (!serialPort1.IsOpen)
                             {
-                                HavePort = IsPortOpen();
+                                HavePort = ListPorts();
                             }
                             break;
                         case DBT_DEVICEREMOVECOMPLETE: //USB 移除事件
@@ -292,7 +292,7 @@ namespace MELRELIX
                             }
                             break;
                     }
-                    HavePort = IsPortOpen();
+                    HavePort = ListPorts();
                     break;
             }
         }
