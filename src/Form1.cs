@@ -378,8 +378,8 @@ namespace MELRELIX
                         braceCount--;
                         if (braceCount == 0)
                         {
-                            byte[] sub_tempArray = new byte[i - startIndex + 1]; // 从大括号开始到大括号结束的子数组
-                            Buffer.BlockCopy(receivedData, startIndex, sub_tempArray, 0, i - startIndex + 1);
+                            byte[] frame = new byte[i - startIndex + 1]; // 从大括号开始到大括号结束的子数组
+                            Buffer.BlockCopy(receivedData, startIndex, frame, 0, i - startIndex + 1);
                             // left is overwritten at every completed frame, so after the loop it
                             // holds only the bytes after the last one. It is zero length when a
                             // frame ends on the final byte, which empties receivedData.
@@ -390,7 +390,7 @@ namespace MELRELIX
                                 startIndex = -1;
                                 braceCount = 0;
                             }
-                            dealData(sub_tempArray);
+                            dealData(frame);
                         }
                     }
                 }
@@ -451,9 +451,9 @@ namespace MELRELIX
                         // record key read into column n, and its "name" is the header text. If
                         // columns already exist, a new header frame empties the grid and
                         // recordList before rebuilding.
-                        JArray strJson = (JArray)jObject["Displays"];
+                        JArray displays = (JArray)jObject["Displays"];
                         //表格表头赋值
-                        tableHead = new JObject[strJson.Count];
+                        tableHead = new JObject[displays.Count];
                         int colNum = 0;
                         if (dataGridView1.Columns.Count > 0)
                         {
@@ -464,7 +464,7 @@ namespace MELRELIX
                             }));
                             recordList.Clear();
                         }
-                        foreach (JObject s in strJson)
+                        foreach (JObject s in displays)
                         {
                             // Invoke blocks until the UI thread has run the delegate, so the
                             // colNum captured here is still this column's index when it is read.
@@ -492,8 +492,8 @@ namespace MELRELIX
                                 }
                                 for (int i = 0; i < tableHead.Length; i++)
                                 {
-                                    string str2 = (string)tableHead[i]["item"];
-                                    dataGridView1.Rows[index].Cells[i].Value = jObject[str2];
+                                    string item = (string)tableHead[i]["item"];
+                                    dataGridView1.Rows[index].Cells[i].Value = jObject[item];
                                 }
                             }));
                         }
@@ -591,8 +591,8 @@ namespace MELRELIX
             {
                 // PkgID 0 carries the local time as yyyy-MM-dd HH:mm:ss and the fixed version
                 // string "1.0.0".
-                SendMdata1<int, string, string> heart = new SendMdata1<int, string, string>(0, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "1.0.0");
-                string str = JsonConvert.SerializeObject(heart);
+                SendMdata1<int, string, string> cmd = new SendMdata1<int, string, string>(0, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "1.0.0");
+                string str = JsonConvert.SerializeObject(cmd);
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(str);
                 byte[] frame = new byte[data.Length + 1];
                 Buffer.BlockCopy(data, 0, frame, 0, data.Length);
@@ -745,9 +745,9 @@ namespace MELRELIX
                 JObject rowJson = recordList[startIndex];
                 for(int j=0;j < tableHead.Length;j++)
                 {
-                    string str = (string)tableHead[j]["item"];
+                    string item = (string)tableHead[j]["item"];
                     dataGridView1.Invoke(new MethodInvoker(() => {
-                        dataGridView1.Rows[i].Cells[j].Value = rowJson[str];//写入表
+                        dataGridView1.Rows[i].Cells[j].Value = rowJson[item];//写入表
                     }));
                 }
                 startIndex++;
@@ -867,8 +867,8 @@ namespace MELRELIX
                         {
                             for (int j = 0; j < tableHead.Length; j++)
                             {
-                                string str = (string)tableHead[j]["item"];
-                                ws.Cells[i+2, j + 1].Value = (string)recordList[i][str];
+                                string item = (string)tableHead[j]["item"];
+                                ws.Cells[i+2, j + 1].Value = (string)recordList[i][item];
                             }
                         }
                         // Dimension is non-null here because the header row was written from
@@ -923,14 +923,14 @@ namespace MELRELIX
             LanguageManager.ApplyLanguageToForm(this);
         }
 
-        private void SendLanguage(string L)
+        private void SendLanguage(string language)
         {
             try
             {
                 // The language code goes into the "timestamp" field. Json.NET writes the unset
                 // "version" as null by default, so the frame reads
                 // {"PkgID":9,"timestamp":"CH","version":null}.
-                SendMdata1<int,string> model = new SendMdata1<int,string>(9,L);
+                SendMdata1<int,string> model = new SendMdata1<int,string>(9,language);
                 string str = JsonConvert.SerializeObject(model);
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(str);
                 byte[] frame = new byte[data.Length + 1];
@@ -984,9 +984,9 @@ namespace MELRELIX
     class SendMdata<T>
     {
         public T PkgID;
-        public SendMdata(T t)
+        public SendMdata(T pkgid)
         {
-            this.PkgID = t;
+            this.PkgID = pkgid;
         }
     }
     /// <summary>
