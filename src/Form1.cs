@@ -329,8 +329,7 @@ namespace MELRELIX
         private void checkData(byte[] buffer)
         {
             // 将当前的 receivedData 和新数据合并
-            int head_copy = receivedData.Length!=0? receivedData.Length : 0;
-            byte[] tempArray = new byte[head_copy + buffer.Length];
+            byte[] tempArray = new byte[receivedData.Length + buffer.Length];
             Buffer.BlockCopy(receivedData, 0, tempArray, 0, receivedData.Length);
             Buffer.BlockCopy(buffer, 0, tempArray, receivedData.Length, buffer.Length);
             receivedData = tempArray;
@@ -847,9 +846,7 @@ namespace MELRELIX
             dlg.FileName = FileName;
             if(dlg.ShowDialog() == DialogResult.OK)
             {
-                string s = dlg.FileName.ToString();
-                FileName = s;
-                FileInfo newFile = new FileInfo(FileName);
+                FileInfo newFile = new FileInfo(dlg.FileName);
                 using (var package  = new ExcelPackage())
                 {
                     try
@@ -883,7 +880,7 @@ namespace MELRELIX
                     }
                     if (MessageBox.Show(LanguageManager.GetString("Message_OpenNow"), LanguageManager.GetString("Message_Notice"), MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                     {
-                        Process.Start(s);
+                        Process.Start(dlg.FileName);
 
                     }
                 }
