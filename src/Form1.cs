@@ -524,7 +524,6 @@ namespace MELRELIX
                         ButtonEnd.Invoke(new MethodInvoker(() => ButtonEnd.Enabled = true));
                         ButtonExport.Invoke(new MethodInvoker(() => ButtonExport.Enabled = true));
                         ButtonClear.Invoke(new MethodInvoker(() => ButtonClear.Enabled = true));
-                        ButtonClear.Invoke(new MethodInvoker(() => ButtonClear.Enabled = true));
                         ButtonRefresh.Invoke(new MethodInvoker(() => ButtonRefresh.Enabled = true));
                         MessageBox.Show(LanguageManager.GetString("Message_ReceiveOver"));
                         break;
